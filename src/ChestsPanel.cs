@@ -43,8 +43,7 @@ public class ChestsPanel : Assets.Scripts.UI.UIView
 			new AmountItem("Colt", 1),
 			new AmountItem("ColtAmmo", 10)
 		};
-		// Key 1 is assigned twice, so only this set remains under it and the Colt set is replaced.
-		_items[1] = new List<AmountItem>() 
+		_items[13] = new List<AmountItem>() 
 		{
 			new AmountItem("Mp44", 1),
 			new AmountItem("Mp44Ammo", 20)

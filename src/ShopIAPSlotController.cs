@@ -2,7 +2,6 @@ using System.Collections;
 using Assets.Scripts.Controllers;
 using Assets.Scripts.Models;
 using Assets.Scripts.Models.Items;
-using Assets.Scripts.Models.Items.Scrolls;
 using Assets.Scripts.Models.Items.ShopItems;
 using Assets.Scripts.UI.Menu;
 using UnityEngine;

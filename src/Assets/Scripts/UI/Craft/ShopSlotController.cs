@@ -4,7 +4,6 @@ using Assets.Scripts.Controllers;
 using Assets.Scripts.Models;
 using Assets.Scripts.Models.FactoryManager;
 using Assets.Scripts.Models.Items;
-using Assets.Scripts.Models.Items.Weapon;
 using Assets.Scripts.Models.Items.ShopItems;
 using Assets.Scripts.UI.Menu;
 using UnityEngine;

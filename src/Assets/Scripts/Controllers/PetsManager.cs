@@ -1,0 +1,13 @@
+namespace Assets.Scripts.Controllers
+{
+	public class PetsManager
+	{
+		/// <summary>
+		/// The saved flag "PetUnlocked".
+		/// </summary>
+		public bool PetUnlocked
+		{
+			get { return PlayerPrefbsManager.IsTrue("PetUnlocked", 0); }
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Assets.Scripts.UI.MainMenuControllers
+{
+	/// <summary>
+	/// A main menu panel, shown by UiIngameShopView.ShowPanel.
+	/// </summary>
+	public class UiMenuPanel : MonoBehaviour
+	{
+	}
+}

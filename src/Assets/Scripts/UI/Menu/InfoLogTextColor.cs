@@ -1,0 +1,7 @@
+namespace Assets.Scripts.UI.Menu
+{
+	public enum InfoLogTextColor
+	{
+		Green
+	}
+}
