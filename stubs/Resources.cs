@@ -17,8 +17,9 @@ namespace UnityEngine
 		/// </summary>
 		public static T Load<T>(string path) where T : Object
 		{
+			string key = typeof(T).Name + ":" + path;
 			Object asset;
-			if (!_assets.TryGetValue(typeof(T).Name + ":" + path, out asset))
+			if (!_assets.TryGetValue(key, out asset))
 			{
 				string file = Path.Combine(AppContext.BaseDirectory, "Assets", "Resources", path);
 				if (typeof(T) == typeof(AudioClip))
@@ -33,7 +34,7 @@ namespace UnityEngine
 				{
 					asset = BuildPrefab(Path.GetFileName(path), File.ReadAllLines(file + ".prefab"));
 				}
-				_assets[typeof(T).Name + ":" + path] = asset;
+				_assets[key] = asset;
 			}
 			return asset as T;
 		}
