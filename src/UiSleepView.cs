@@ -28,6 +28,8 @@ public class UiSleepView : Assets.Scripts.UI.UIView
 		UIEventListener.Get(SaveAndExitButton).onClick += SaveAndExitButtonClicked;
 
 		UIEventListener.Get(OpenShopButton).onClick += OpenShopButtonClicked;
+
+		UIEventListener.Get(CloseWindowButton).onClick += CloseWindow;
 	}
 
 	/// <summary>

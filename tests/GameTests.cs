@@ -265,6 +265,9 @@ public class GameTests
 		Assert.True(nothing.enabled);
 		Run("wait 0.1");
 		Assert.False(nothing.enabled);
+
+		string log = Play("pref Inventory Wood:1;Stone:1;Brick:1;Bed:1;Chair:1;Sofa:1;Pig:1;C4:1;Bow:1;Arrow:1;Colt:1;Mp44:1;Cap:1;Vest:1;Boots:1;Pants:1;SandResource:1;Bayonet:1;Grenade:1;Wilson:1", "load SmallIsland", "open DeadMenPanel", "click SearchButton");
+		Assert.Contains("Dropped CameraItem x1", log);
 	}
 
 	[Fact]
@@ -277,6 +280,8 @@ public class GameTests
 		Assert.NotNull(Find<PetsPanel>());
 
 		Play("load SmallIsland");
+		Assert.False(Player.MainHud.PetsButton.gameObject.activeSelf);
+		Player.MainHud.PetsButton.Init(Find<GameManager>());
 		Assert.False(Player.MainHud.PetsButton.gameObject.activeSelf);
 		Play("pref PetUnlocked 1", "load Beach");
 		Assert.False(Player.MainHud.PetsButton.gameObject.activeSelf);

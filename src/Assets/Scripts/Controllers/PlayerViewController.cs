@@ -6,7 +6,7 @@ using UnityEngine;
 namespace Assets.Scripts.Controllers
 {
 	/// <summary>
-	/// The player: inventory, energy and HUD; opens the rest dialog while energy is low.
+	/// The player: inventory, energy and HUD; opens the rest dialog each time energy falls low.
 	/// </summary>
 	public class PlayerViewController : MonoBehaviour
 	{
@@ -14,7 +14,7 @@ namespace Assets.Scripts.Controllers
 		public EquipmentPanel EquipmentPanel;
 		public MainHud MainHud;
 
-		private UiSleepView _sleepView;
+		private bool _isLowEnergy;
 
 		public GameManager GameManager { get; set; }
 
@@ -36,11 +36,12 @@ namespace Assets.Scripts.Controllers
 
 		private void Update()
 		{
-			if (Energy <= 2f && _sleepView == null)
+			if (Energy <= 2f && !_isLowEnergy)
 			{
-				_sleepView = (UiSleepView)GameManager.DisplayManager.ShowView(Resources.Load<GameObject>("Prefabs/UI/SleepPanel"), null);
-				_sleepView.Init(GameManager);
+				UiSleepView sleepView = (UiSleepView)GameManager.DisplayManager.ShowView(Resources.Load<GameObject>("Prefabs/UI/SleepPanel"), null);
+				sleepView.Init(GameManager);
 			}
+			_isLowEnergy = Energy <= 2f;
 		}
 	}
 }

@@ -159,7 +159,7 @@ namespace Assets.Scripts.UI.Craft
 			yield return new WaitForSeconds(0.25f);
 			TweenScale.Begin(cloneItem, 0.25f, new Vector3(1.1f, 1.1f, 1.1f));
 			yield return new WaitForSeconds(0.3f);
-			TweenPosition.Begin(cloneItem, 0.5f, new Vector3(ItemObject.transform.position.x, ItemObject.transform.position.y - 600, ItemObject.transform.position.z));
+			TweenPosition.Begin(cloneItem, 0.5f, new Vector3(ItemObject.transform.localPosition.x, ItemObject.transform.localPosition.y - 600, ItemObject.transform.localPosition.z));
 			yield return new WaitForSeconds(0.5f);
 			Destroy(cloneItem);
 		}

@@ -36,11 +36,15 @@ namespace Assets.Scripts.UI.Environment
 			{
 				ItemHolder item = ItemHolderFactory.GetItem("CameraItem", 1);
 
-				// If the inventory is full the item is not given, but the body is still marked as
-				// searched.
+				// If the inventory is full the item is dropped into the world, so marking the body as
+				// searched loses nothing.
 				if (GameManager.Player.Inventory.Add(item))
 				{
 					GameManager.Player.MainHud.ShowAddToInventoryItem(item.Item.IconSprite, item.Amount);
+				}
+				else
+				{
+					GameManager.Player.EquipmentPanel.DropPlace.CreateWorldObject(item);
 				}
 
 				GameManager.Player.SearchDeadMen = true;

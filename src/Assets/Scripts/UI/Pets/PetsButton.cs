@@ -18,7 +18,7 @@ namespace Assets.Scripts.UI.Pets
 		private bool _initialized;
 
 		/// <summary>
-		/// Later calls only show the button again, without animation, and ignore their arguments.
+		/// Later calls apply the same rule again, without animation, and ignore their arguments.
 		/// </summary>
 		public void Init(GameManager gameManager, bool showWithAnimation = false)
 		{
@@ -44,9 +44,13 @@ namespace Assets.Scripts.UI.Pets
 					Hide();
 				}
 			}
-			else
+			else if (_gameManager.Player.PetsManager.PetUnlocked && Application.loadedLevelName == "SmallIsland" && !PlayerPrefbsManager.IsTrue("AnotherPlayerIslands", 0))
 			{
 				Show(false);
+			}
+			else
+			{
+				Hide();
 			}
 		}
 
