@@ -52,7 +52,7 @@ public class BoatPanel : Assets.Scripts.UI.UIView
 			// Resources are spent and saved before the scene change so the cost persists.
 			GameManager.Player.Inventory.UseResource(typeResource, amount);
             
-            if (!PlayerPrefbsManager.IsTrue("AnotherPlayerIslands", 0))
+            if (!PlayerPrefsManager.IsTrue("AnotherPlayerIslands", 0))
 			{
 				GameManager.SaveProgress(false, false);
 			}

@@ -44,7 +44,7 @@ namespace Assets.Scripts.Controllers
 				string[] parts = entry.Split(':');
 				Player.Inventory.Add(ItemHolderFactory.GetItem(parts[0], int.Parse(parts[1])));
 			}
-			Player.SearchDeadMen = PlayerPrefbsManager.IsTrue("SearchDeadMen", 0);
+			Player.SearchDeadMen = PlayerPrefsManager.IsTrue("SearchDeadMen", 0);
 			Player.Energy = PlayerPrefs.GetFloat("Energy", 10f);
 
 			Player.InventoryPanel.Inventory = Player.Inventory;

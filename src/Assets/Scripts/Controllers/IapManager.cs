@@ -27,12 +27,12 @@ namespace Assets.Scripts.Controllers
 
 		public bool IsBuyFirst3
 		{
-			get { return PlayerPrefbsManager.IsTrue("buy_3_first", 0); }
+			get { return PlayerPrefsManager.IsTrue("buy_3_first", 0); }
 		}
 
 		public bool IsBuyFirst4
 		{
-			get { return PlayerPrefbsManager.IsTrue("buy_4_first", 0); }
+			get { return PlayerPrefsManager.IsTrue("buy_4_first", 0); }
 		}
 
 		/// <summary>

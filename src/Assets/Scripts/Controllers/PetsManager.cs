@@ -7,7 +7,7 @@ namespace Assets.Scripts.Controllers
 		/// </summary>
 		public bool PetUnlocked
 		{
-			get { return PlayerPrefbsManager.IsTrue("PetUnlocked", 0); }
+			get { return PlayerPrefsManager.IsTrue("PetUnlocked", 0); }
 		}
 	}
 }

@@ -35,7 +35,7 @@ namespace Assets.Scripts.UI.Pets
 
 				// The button appears only when pets are unlocked, on SmallIsland, and not on
 				// another player's island.
-				if (_gameManager.Player.PetsManager.PetUnlocked && Application.loadedLevelName == "SmallIsland" && !PlayerPrefbsManager.IsTrue("AnotherPlayerIslands", 0))
+				if (_gameManager.Player.PetsManager.PetUnlocked && Application.loadedLevelName == "SmallIsland" && !PlayerPrefsManager.IsTrue("AnotherPlayerIslands", 0))
 				{
 					Show(showWithAnimation);
 				}
@@ -44,7 +44,7 @@ namespace Assets.Scripts.UI.Pets
 					Hide();
 				}
 			}
-			else if (_gameManager.Player.PetsManager.PetUnlocked && Application.loadedLevelName == "SmallIsland" && !PlayerPrefbsManager.IsTrue("AnotherPlayerIslands", 0))
+			else if (_gameManager.Player.PetsManager.PetUnlocked && Application.loadedLevelName == "SmallIsland" && !PlayerPrefsManager.IsTrue("AnotherPlayerIslands", 0))
 			{
 				Show(false);
 			}

@@ -2,7 +2,7 @@ using UnityEngine;
 
 namespace Assets.Scripts
 {
-	public static class PlayerPrefbsManager
+	public static class PlayerPrefsManager
 	{
 		/// <summary>
 		/// True when the saved int under the key is 1.
