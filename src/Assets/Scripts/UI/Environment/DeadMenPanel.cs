@@ -21,16 +21,16 @@ namespace Assets.Scripts.UI.Environment
 			base.Init(gameManager);
 			Hideable = true;
 			NothingLabel.enabled = false;
-			UIEventListener.Get(SearchButton).onClick += OnSacrificeButtonClick;
+			UIEventListener.Get(SearchButton).onClick += OnSearchButtonClick;
 			UIEventListener.Get(CancelButton).onClick += OnCancelButtonClick;
 		}
 
-		private void OnSacrificeButtonClick(GameObject go)
+		private void OnSearchButtonClick(GameObject go)
 		{
 			// After the first search every further search only flashes the nothing-found label.
 			if (GameManager.Player.SearchDeadMen)
 			{
-				StartCoroutine(ShoNothingLabel());
+				StartCoroutine(ShowNothingLabel());
 			}
 			else
 			{
@@ -53,7 +53,7 @@ namespace Assets.Scripts.UI.Environment
 			}
 		}
 
-		private IEnumerator ShoNothingLabel()
+		private IEnumerator ShowNothingLabel()
 		{
 			NothingLabel.enabled = true;
 			// Alpha is set to 0 at once so the fade-in always starts from invisible.
