@@ -30,14 +30,14 @@ public class ShopIAPSlotController : MonoBehaviour
 	private UnityEngine.Purchasing.Product _productFirst;
 	private GameManager _gameManager;
 	private UiIngameShopView _shopView;
-	private bool _isByFirst;
-	private bool _initializaed;
+	private bool _isBuyFirst;
+	private bool _initialized;
 
 	public void Init(GameManager gameManager, UiIngameShopView shopView, string itemId, string rewardString, string firstItemId = null, bool isBuyFirst = false)
 	{
 		_gameManager = gameManager;
 		_shopView = shopView;
-		_isByFirst = isBuyFirst;
+		_isBuyFirst = isBuyFirst;
 
         // Without an initialized store controller the products stay null and every price label is
         // left empty.
@@ -63,7 +63,7 @@ public class ShopIAPSlotController : MonoBehaviour
 			PriceLabelFirst.text = _productFirst != null ? _productFirst.metadata.localizedPriceString : string.Empty;
 		}
 		UIEventListener.Get(BuyButton).onClick += BuyClicked;
-		_initializaed = true;
+		_initialized = true;
 		// Coroutines cannot start on an inactive object, so the countdown only runs if the slot is
 		// active at init time.
 		if (gameObject.activeSelf)
@@ -80,7 +80,7 @@ public class ShopIAPSlotController : MonoBehaviour
 	{
 		while (true)
 		{
-			if (_initializaed && FirstBuyObject != null && FirstBuyObject.activeSelf)
+			if (_initialized && FirstBuyObject != null && FirstBuyObject.activeSelf)
 			{
 				FirstBuyTime.text = _gameManager.IapManager.GetStockTime();
 			}
@@ -100,7 +100,7 @@ public class ShopIAPSlotController : MonoBehaviour
 		}
 		// The flag is the inverse of showFirst, so hiding the offer makes later clicks buy the
 		// regular product.
-		_isByFirst = !showFirst;
+		_isBuyFirst = !showFirst;
 	}
 
 	private void GetPrice()
@@ -111,7 +111,7 @@ public class ShopIAPSlotController : MonoBehaviour
 	public void BuyClicked(GameObject go)
 	{
 		// With no first-time product, or once it counts as bought, the click buys the regular id.
-		if (_itemIdFirst == null || _isByFirst)
+		if (_itemIdFirst == null || _isBuyFirst)
 		{
 			_gameManager.IapManager.BuyProductId(_itemId, null);
 		}
