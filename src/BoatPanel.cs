@@ -59,8 +59,8 @@ public class BoatPanel : Assets.Scripts.UI.UIView
 
 			// All UI views, inactive ones included, are destroyed before loading so none carry
 			// over to the new scene.
-			Assets.Scripts.UI.UIView[] UIs = UIRoot.list[0].GetComponentsInChildren<Assets.Scripts.UI.UIView>(true);
-			foreach (Assets.Scripts.UI.UIView view in UIs)
+			Assets.Scripts.UI.UIView[] views = UIRoot.list[0].GetComponentsInChildren<Assets.Scripts.UI.UIView>(true);
+			foreach (Assets.Scripts.UI.UIView view in views)
 			{
 				Destroy(view.gameObject);
 			}

@@ -169,12 +169,12 @@ public class ChestsPanel : Assets.Scripts.UI.UIView
 	
 	private bool PayPrice()
 	{
-		int cost = PlayerCaps.GetCaps();
+		int capsOnBank = PlayerCaps.GetCaps();
 		// Equal balance is enough; 500 caps leaves 0.
-		if (_chestPrice <= cost)
+		if (_chestPrice <= capsOnBank)
 		{
-			cost = cost - _chestPrice;
-			PlayerCaps.WriteCaps(cost);
+			capsOnBank = capsOnBank - _chestPrice;
+			PlayerCaps.WriteCaps(capsOnBank);
 			return true;
 		}
 		return false;

@@ -13,7 +13,7 @@ public class UiSleepView : Assets.Scripts.UI.UIView
 	public GameObject SaveAndExitButton;
 	public GameObject OpenShopButton;
 
-	private bool _isAnotherIslands;
+	private bool _isAnotherPlayerIsland;
 
 	public override void Init(GameManager gameManager)
 	{
@@ -21,9 +21,9 @@ public class UiSleepView : Assets.Scripts.UI.UIView
 
 		// A stored value of 1 means the player is visiting another player's island. Any other
 		// value, or none, means their own island.
-		_isAnotherIslands = PlayerPrefs.GetInt("AnotherPlayerIslands", 0) == 1;
-		SaveExitLabel.text = Localization.Get(_isAnotherIslands ? "menu-exit" : "menu-save_game");
-		LeaveProgressLabel.enabled = _isAnotherIslands;
+		_isAnotherPlayerIsland = PlayerPrefs.GetInt("AnotherPlayerIslands", 0) == 1;
+		SaveExitLabel.text = Localization.Get(_isAnotherPlayerIsland ? "menu-exit" : "menu-save_game");
+		LeaveProgressLabel.enabled = _isAnotherPlayerIsland;
 
 		UIEventListener.Get(SaveAndExitButton).onClick += SaveAndExitButtonClicked;
 
@@ -38,7 +38,7 @@ public class UiSleepView : Assets.Scripts.UI.UIView
 	/// </summary>
 	private void SaveAndExitButtonClicked(GameObject go)
 	{
-		if (!_isAnotherIslands)
+		if (!_isAnotherPlayerIsland)
 		{
 			GameManager.SaveProgress(false, false);
 			GameManager.Player.MainHud.InfoLog.ShowText("Game saved", -1f, InfoLogTextColor.Green);

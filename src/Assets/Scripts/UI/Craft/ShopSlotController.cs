@@ -104,8 +104,8 @@ namespace Assets.Scripts.UI.Craft
                 _playerVC.InventoryPanel.Refresh();
 
 				// Progress is not saved while the AnotherPlayerIslands preference is 1.
-				var isSavePassword = PlayerPrefs.GetInt("AnotherPlayerIslands", 0) == 1;
-				if (!isSavePassword)
+				var isAnotherPlayerIsland = PlayerPrefs.GetInt("AnotherPlayerIslands", 0) == 1;
+				if (!isAnotherPlayerIsland)
 				{
 					_playerVC.GameManager.SaveProgress(false, false);
 				}
@@ -132,8 +132,8 @@ namespace Assets.Scripts.UI.Craft
 				}
 				_playerVC.InventoryPanel.Refresh();
 
-				var isSavePassword = PlayerPrefs.GetInt("AnotherPlayerIslands", 0) == 1;
-				if (!isSavePassword)
+				var isAnotherPlayerIsland = PlayerPrefs.GetInt("AnotherPlayerIslands", 0) == 1;
+				if (!isAnotherPlayerIsland)
 				{
 					_playerVC.GameManager.SaveProgress(false, false);
 				}
@@ -184,8 +184,8 @@ namespace Assets.Scripts.UI.Craft
 			{
 				// The item is used directly, never added to the inventory.
 				_playerVC.UseItem(ItemHolderFactory.GetItem(_item.Name,1));
-				var isSavePassword = PlayerPrefs.GetInt("AnotherPlayerIslands", 0) == 1;
-				if (!isSavePassword)
+				var isAnotherPlayerIsland = PlayerPrefs.GetInt("AnotherPlayerIslands", 0) == 1;
+				if (!isAnotherPlayerIsland)
 				{
 					_playerVC.GameManager.SaveProgress(false, false);
 				}
@@ -202,13 +202,13 @@ namespace Assets.Scripts.UI.Craft
 
 		private bool PayPrice()
 		{
-			var cost = PlayerCaps.GetCaps();
+			var capsOnBank = PlayerCaps.GetCaps();
 
 			// Equal balance is enough, for example 500 caps buys a 500 item and leaves 0.
-			if (_item.ShopPrice <= cost)
+			if (_item.ShopPrice <= capsOnBank)
 			{
-				cost = cost - _item.ShopPrice;
-				PlayerCaps.WriteCaps(cost);
+				capsOnBank = capsOnBank - _item.ShopPrice;
+				PlayerCaps.WriteCaps(capsOnBank);
 				return true;
 			}
 
@@ -217,12 +217,12 @@ namespace Assets.Scripts.UI.Craft
 
 		private bool PayPriceShopItem()
 		{
-			var cost = PlayerCaps.GetCaps();
+			var capsOnBank = PlayerCaps.GetCaps();
 
-			if (_shopItem.Price <= cost)
+			if (_shopItem.Price <= capsOnBank)
 			{
-				cost = cost - _shopItem.Price;
-				PlayerCaps.WriteCaps(cost);
+				capsOnBank = capsOnBank - _shopItem.Price;
+				PlayerCaps.WriteCaps(capsOnBank);
 				return true;
 			}
 

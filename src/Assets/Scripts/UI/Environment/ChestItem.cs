@@ -38,8 +38,8 @@ namespace Assets.Scripts.UI.Environment
             }
 			_gameManager.Player.InventoryPanel.Refresh();
 			// Saving is skipped while AnotherPlayerIslands is set to 1.
-			var isSavePassword = PlayerPrefs.GetInt("AnotherPlayerIslands", 0) == 1;
-			if (!isSavePassword)
+			var isAnotherPlayerIsland = PlayerPrefs.GetInt("AnotherPlayerIslands", 0) == 1;
+			if (!isAnotherPlayerIsland)
 			{
 				_gameManager.Player.GameManager.SaveProgress(false, false);
 			}
