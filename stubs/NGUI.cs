@@ -125,7 +125,7 @@ public abstract class UITweener : MonoBehaviour
 		tween._from = from;
 		tween._to = to;
 		tween.enabled = true;
-		((UITweener)tween).Update();
+		tween.Update();
 		return tween;
 	}
 

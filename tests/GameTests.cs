@@ -16,7 +16,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each job played as the start plays it: the host's commands, the prefabs and the clicks.
+/// Each feature played as the start plays it: the host's commands, the prefabs and the clicks.
 /// </summary>
 public class GameTests
 {

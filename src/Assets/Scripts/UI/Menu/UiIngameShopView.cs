@@ -401,8 +401,7 @@ namespace Assets.Scripts.UI.Menu
 		public static UiMenuPanel ShowPanel(string panelPath)
 		{
 			GameObject go = Resources.Load<GameObject>(panelPath);
-			UiMenuPanel panel = NGUITools.AddChild(UIRoot.list[0].gameObject, go).GetComponent<UiMenuPanel>();
-			return panel;
+			return NGUITools.AddChild(UIRoot.list[0].gameObject, go).GetComponent<UiMenuPanel>();
 		}
 
 		private void OnDestroy()
